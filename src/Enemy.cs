@@ -304,7 +304,7 @@ namespace AngryRobotRampage
 
             // Each robot gets its own seed from real time plus a running offset. Robots reset in
             // the same millisecond would otherwise roll the same speed and bob phase.
-            rand = new Random((int)GameInfo.GetGameTime.TotalRealTime.TotalMilliseconds + (int)GameInfo.TimeOffset);
+            rand = new Random((int)GameInfo.GetGameTime.TotalGameTime.TotalMilliseconds + (int)GameInfo.TimeOffset);
             GameInfo.TimeOffset += 1;
             // Walking speed in pixels per second, from 50 to 99; UpdateMovement scales it by the
             // frame time.
@@ -391,8 +391,8 @@ namespace AngryRobotRampage
             {
                 // Both generators get the same seed, so their sequences match and the X and Y
                 // draws are linked rather than independent.
-                randX = new Random(gameTime.TotalRealTime.Milliseconds);
-                randY = new Random(gameTime.TotalRealTime.Milliseconds);
+                randX = new Random(gameTime.TotalGameTime.Milliseconds);
+                randY = new Random(gameTime.TotalGameTime.Milliseconds);
                 for (int i = 0; i < 5; i++)
                 {
                     float randomX = randX.Next(-300, 300);

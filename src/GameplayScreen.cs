@@ -52,6 +52,7 @@ namespace AngryRobotRampage
 
         public override void UnloadContent()
         {
+            Level.Dispose();
             content.Unload();
         }
 

@@ -98,9 +98,9 @@ namespace AngryRobotRampage
             
             // Random  
             GameTime seed = new GameTime();
-            // GameTime built here is fresh, so TotalRealTime is zero and the seed is always 0;
+            // GameTime built here is fresh, so TotalGameTime is zero and the seed is always 0;
             // every level gets the same crate drop sequence.
-            rand = new Random(seed.TotalRealTime.Milliseconds);
+            rand = new Random(seed.TotalGameTime.Milliseconds);
 
             // Contend Manager
             content = new ContentManager(serviceProvider, "Content");

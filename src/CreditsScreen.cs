@@ -1,0 +1,13 @@
+namespace AngryRobotRampage
+{
+    /// <summary>
+    /// Shows a picture of the credits with a single Back entry, which cancels the screen.
+    /// </summary>
+    class CreditsScreen : ControlsScreen
+    {
+        public CreditsScreen()
+            : base("Credits", "Textures/Credits")
+        {
+        }
+    }
+}
