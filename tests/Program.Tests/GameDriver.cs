@@ -17,7 +17,22 @@ namespace AngryRobotRampage.Tests
     /// </summary>
     static class GameDriver
     {
+        static VirtualPad pad;
+
         public static string Home { get; private set; }
+
+        /// <summary>
+        /// The one virtual pad of the process, made the first time a script asks for it.
+        /// </summary>
+        public static VirtualPad Pad
+        {
+            get
+            {
+                if (pad == null)
+                    pad = new VirtualPad();
+                return pad;
+            }
+        }
 
         public static void NewHome()
         {
@@ -35,14 +50,16 @@ namespace AngryRobotRampage.Tests
             GameInfo.EnteringName = false;
             GameInfo.SaveOver = false;
             GameInfo.WasPaused = false;
-            using (Game game = new Game())
-            {
-                Script runner = new Script(game, script(game).GetEnumerator(), timeoutSeconds);
-                game.Components.Add(runner);
-                game.Run();
-                if (runner.Failure != null)
-                    ExceptionDispatchInfo.Capture(runner.Failure).Throw();
-            }
+            if (pad != null)
+                pad.Release();
+            // Not disposed: MonoGame would shut down its sound system, which it starts only once
+            // a process
+            Game game = new Game();
+            Script runner = new Script(game, script(game).GetEnumerator(), timeoutSeconds);
+            game.Components.Add(runner);
+            game.Run();
+            if (runner.Failure != null)
+                ExceptionDispatchInfo.Capture(runner.Failure).Throw();
         }
 
         public static Func<bool> Frames(int count)
@@ -87,8 +104,13 @@ namespace AngryRobotRampage.Tests
             return Field<Level>(Top<GameplayScreen>(game), "Level");
         }
 
-        class Script : GameComponent
+        /// <summary>
+        /// Steps once a drawn frame: SDL reads the pad once a frame, however many updates the
+        /// fixed time step runs in it.
+        /// </summary>
+        class Script : DrawableGameComponent
         {
+            bool drawn = true;
             public static TimeSpan Now;
             readonly IEnumerator<Func<bool>> steps;
             readonly Stopwatch clock = Stopwatch.StartNew();
@@ -106,6 +128,9 @@ namespace AngryRobotRampage.Tests
             public override void Update(GameTime gameTime)
             {
                 Now = gameTime.TotalGameTime;
+                if (!drawn)
+                    return;
+                drawn = false;
                 try
                 {
                     if (clock.Elapsed.TotalSeconds > timeoutSeconds)
@@ -125,6 +150,11 @@ namespace AngryRobotRampage.Tests
                     Failure = e;
                     Game.Exit();
                 }
+            }
+
+            public override void Draw(GameTime gameTime)
+            {
+                drawn = true;
             }
         }
     }

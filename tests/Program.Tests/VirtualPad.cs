@@ -49,7 +49,7 @@ namespace AngryRobotRampage.Tests
         readonly IntPtr joystick;
 
         /// <summary>
-        /// Attach after the game has initialised; both triggers start released.
+        /// Attach after the game has initialised.
         /// </summary>
         public VirtualPad()
         {
@@ -65,6 +65,15 @@ namespace AngryRobotRampage.Tests
                 "leftstick:b7,rightstick:b8,leftshoulder:b9,rightshoulder:b10,dpup:b11,dpdown:b12,dpleft:b13,dpright:b14," +
                 "leftx:a0,lefty:a1,rightx:a2,righty:a3,lefttrigger:a4,righttrigger:a5,");
             joystick = SDL_JoystickOpen(index);
+            Release();
+        }
+
+        public void Release()
+        {
+            foreach (Buttons button in buttonOrder)
+                Button(button, false);
+            LeftStickX(0);
+            RightStick(0, 0);
             LeftTrigger(0);
             RightTrigger(0);
         }
