@@ -3,7 +3,7 @@ namespace AngryRobotRampage
     /// <summary>
     /// Shows a picture of the credits with a single Back entry, which cancels the screen.
     /// </summary>
-    class CreditsScreen : ControlsScreen
+    class CreditsScreen : HowToPlayScreen
     {
         public CreditsScreen()
             : base("Credits", "Textures/Credits")

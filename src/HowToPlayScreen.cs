@@ -13,13 +13,20 @@ namespace AngryRobotRampage
     {
         private ContentManager content;
         private Texture2D howToPlayInfo;
+        private string pictureName;
+
+        public HowToPlayScreen()
+            : this("How To Play", "Textures/HowToPlay")
+        {
+        }
 
         /// <summary>
-        /// Constructor.
+        /// Constructor; ControlsScreen and CreditsScreen show their own pictures this way.
         /// </summary>
-        public HowToPlayScreen()
-            : base("How To Play")
+        protected HowToPlayScreen(string title, string pictureName)
+            : base(title)
         {
+            this.pictureName = pictureName;
             MenuEntry back = new MenuEntry("Back");
             
             // Choosing Back runs the same path as a cancel input.
@@ -38,7 +45,7 @@ namespace AngryRobotRampage
                 content = new ContentManager(ScreenManager.Game.Services, "Content");
             }//end if
 
-            howToPlayInfo = content.Load<Texture2D>("Textures/HowToPlay");
+            howToPlayInfo = content.Load<Texture2D>(pictureName);
         }//end LoadContent()
         //
         //UnloadContent()

@@ -157,7 +157,7 @@ namespace AngryRobotRampage
                 }
 
                 spriteBatch.Draw(gameOverTexture, new Vector2(GameInfo.dimensionsOfScreen.ScreenWidth / 3.00f, GameInfo.dimensionsOfScreen.ScreenHeight / 2.2f),
-                    new Rectangle(0, 0, gameOverTexture.Width, gameOverTexture.Height), new Color(255.00f, 255.00f, 255.00f, alpha));
+                    new Rectangle(0, 0, gameOverTexture.Width, gameOverTexture.Height), Color.White * alpha);
 
             }
 
