@@ -45,7 +45,7 @@ namespace AngryRobotRampage
         {
             //Advance the frame; a non-looping animation stays on its last frame
             time += (float)gameTime.ElapsedGameTime.TotalSeconds;
-            while (time > animation.TimePerFrame)
+            while (time >= animation.TimePerFrame)
             {
                 time -= animation.TimePerFrame;
                 if (animation.Looping)
