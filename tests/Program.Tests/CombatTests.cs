@@ -213,15 +213,6 @@ namespace AngryRobotRampage.Tests
             Assert.Equal(200, GameInfo.Health);
         }
 
-        static IEnumerable<Func<bool>> StartLevel(Game game)
-        {
-            yield return Until(() => Top<PressStartScreen>(game) != null && Top<PressStartScreen>(game).IsActive);
-            foreach (Func<bool> step in Hold(down => Pad.Button(Buttons.Start, down), 2)) yield return step;
-            yield return Until(() => Top<MainMenuScreen>(game) != null && Top<MainMenuScreen>(game).IsActive);
-            foreach (Func<bool> step in Hold(down => Pad.Button(Buttons.A, down), 2)) yield return step;
-            yield return Until(() => Screens(game).Length == 1 && Top<GameplayScreen>(game) != null && Top<GameplayScreen>(game).IsActive);
-        }
-
         static void Trigger(bool down)
         {
             Pad.RightTrigger(down ? 1 : 0);

@@ -29,19 +29,6 @@ namespace AngryRobotRampage.Tests
             Play(game => AnimationRules(game));
         }
 
-        IEnumerable<Func<bool>> StartLevel(Game game)
-        {
-            yield return Until(() => Top<PressStartScreen>(game) != null && Top<PressStartScreen>(game).IsActive);
-            Pad.Button(Buttons.Start, true);
-            yield return Frames(2);
-            Pad.Button(Buttons.Start, false);
-            yield return Until(() => Top<MainMenuScreen>(game) != null && Top<MainMenuScreen>(game).IsActive);
-            Pad.Button(Buttons.A, true);
-            yield return Frames(2);
-            Pad.Button(Buttons.A, false);
-            yield return Until(() => Screens(game).Length == 1 && Screens(game)[0] is GameplayScreen && Screens(game)[0].IsActive);
-        }
-
         IEnumerable<Func<bool>> Shots(int count)
         {
             for (int i = 0; i < count; i++)

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -82,6 +83,35 @@ namespace AngryRobotRampage.Tests
         public static Func<bool> Until(Func<bool> condition)
         {
             return condition;
+        }
+
+        /// <summary>
+        /// Holds the pad's button down for two frames, then lets it go for two.
+        /// </summary>
+        public static Func<bool> Press(Buttons button)
+        {
+            int calls = 0;
+            return () =>
+            {
+                calls++;
+                if (calls == 1)
+                    Pad.Button(button, true);
+                if (calls == 3)
+                    Pad.Button(button, false);
+                return calls > 4;
+            };
+        }
+
+        /// <summary>
+        /// Start on the press-start screen, then Play Game on the main menu, as a player does.
+        /// </summary>
+        public static IEnumerable<Func<bool>> StartLevel(Game game)
+        {
+            yield return Until(() => Top<PressStartScreen>(game) != null && Top<PressStartScreen>(game).IsActive);
+            yield return Press(Buttons.Start);
+            yield return Until(() => Top<MainMenuScreen>(game) != null && Top<MainMenuScreen>(game).IsActive);
+            yield return Press(Buttons.A);
+            yield return Until(() => Screens(game).Length == 1 && Screens(game)[0] is GameplayScreen && Screens(game)[0].IsActive);
         }
 
         public static GameScreen[] Screens(Game game)

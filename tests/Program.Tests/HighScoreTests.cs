@@ -46,16 +46,8 @@ namespace AngryRobotRampage.Tests
 
         static IEnumerable<Func<bool>> PlayUntilDead(Game game, float score)
         {
-            VirtualPad pad = Pad;
-            yield return Until(() => Top<PressStartScreen>(game) != null && Top<PressStartScreen>(game).IsActive);
-            pad.Button(Buttons.Start, true);
-            yield return Frames(2);
-            pad.Button(Buttons.Start, false);
-            yield return Until(() => Top<MainMenuScreen>(game) != null && Top<MainMenuScreen>(game).IsActive);
-            pad.Button(Buttons.A, true);
-            yield return Frames(2);
-            pad.Button(Buttons.A, false);
-            yield return Until(() => Top<GameplayScreen>(game) != null && Top<GameplayScreen>(game).IsActive);
+            foreach (Func<bool> step in StartLevel(game))
+                yield return step;
             Assert.True(GameInfo.LoadOver);
             GameInfo.Score = score;
             Level(game).GetPlayer.Health = 0;

@@ -28,20 +28,6 @@ namespace AngryRobotRampage.Tests
             Assert.Equal(PlayerIndex.One, menu.ControllingPlayer);
         }
 
-        static Func<bool> Press(Buttons button)
-        {
-            int calls = 0;
-            return () =>
-            {
-                calls++;
-                if (calls == 1)
-                    Pad.Button(button, true);
-                if (calls == 3)
-                    Pad.Button(button, false);
-                return calls > 4;
-            };
-        }
-
         static Func<bool> OnTop<T>(Game game) where T : GameScreen
         {
             return Until(() => Screens(game).Last() is T screen && screen.ScreenState == ScreenState.Active);
