@@ -58,6 +58,12 @@ namespace AngryRobotRampage
             base.Update(gameTime);
         }
 
+        protected override void Draw(GameTime gameTime)
+        {
+            GraphicsDevice.Clear(Color.Black);
+            base.Draw(gameTime);
+        }
+
         private void LoadHighScores()
         {
             try
