@@ -45,6 +45,7 @@ namespace AngryRobotRampage
         void QuitGameMenuEntrySelected(object sender, PlayerIndexEventArgs e)
         {
             GameInfo.GameSound.StopScream();
+            GameInfo.GameSound.PlayBackgroundMusic();
 
             foreach (GameScreen screen in ScreenManager.GetScreens())
             {

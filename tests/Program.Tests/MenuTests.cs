@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 using static AngryRobotRampage.Tests.GameDriver;
@@ -163,6 +164,7 @@ namespace AngryRobotRampage.Tests
             yield return Press(Buttons.A);
             yield return Until(() => !Screens(game).Any(s => s.IsExiting));
             Assert.Equal(new[] { typeof(BackgroundScreen), typeof(MainMenuScreen) }, Stack(game));
+            Assert.Equal(SoundState.Playing, Field<SoundEffectInstance>(GameInfo.GameSound, "backgroundMusicInstance").State);
         }
 
         [Fact]
