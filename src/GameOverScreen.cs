@@ -100,7 +100,7 @@ namespace AngryRobotRampage
         {
             GameInfo.ScreenType = 0;
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            Color color = new Color((byte)255, (byte)255, (byte)255, TransitionAlpha);
+            Color color = Color.White * (TransitionAlpha / 255f);
 
             spriteBatch.Begin();
             //The figures of this game

@@ -78,8 +78,8 @@ namespace AngryRobotRampage
             // UI is drawn with a solid white color, but fading it in an out.
             Color color = Color.White;
 
-            // Only the alpha changes; it follows the transition so the image fades with the slide.
-            color = new Color(color.R, color.G, color.B, TransitionAlpha);
+            // The colour follows the transition so the image fades with the slide.
+            color *= TransitionAlpha / 255f;
 
             Vector2 position = new Vector2(0f, 00);
 

@@ -82,9 +82,7 @@ namespace AngryRobotRampage
 
             Color TitleColor = Color.White;
 
-            TitleColor = new Color(TitleColor.R,
-                TitleColor.G,
-                TitleColor.B, TransitionAlpha);
+            TitleColor *= TransitionAlpha / 255f;
 
             Vector2 PositionTitle = new Vector2(0, 0);
 

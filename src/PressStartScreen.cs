@@ -133,7 +133,7 @@ namespace AngryRobotRampage
             // UI is drawn with a solid white color, but fading it in an out.
             Color color = Color.White;
 
-            color = new Color(color.R, color.G, color.B, TransitionAlpha);
+            color *= TransitionAlpha / 255f;
 
             // The slide runs vertically; it goes up by up to 256 pixels on entry and down by up to
             // 512 on exit.
