@@ -1,4 +1,3 @@
-using System.IO;
 using Microsoft.Xna.Framework;
 
 namespace AngryRobotRampage
@@ -66,16 +65,7 @@ namespace AngryRobotRampage
 
         private void LoadHighScores()
         {
-            try
-            {
-                GameInfo.GameStorageSystem.LoadData();
-            }
-            catch (FileNotFoundException)
-            {
-                //First run: write the default table
-                GameInfo.GameStorageSystem.Initialize();
-                GameInfo.GameStorageSystem.SaveData(GameInfo.PlayerData);
-            }
+            GameInfo.GameStorageSystem.LoadData();
             GameInfo.StorageInitialized = true;
             GameInfo.LoadOver = true;
         }

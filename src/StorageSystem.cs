@@ -144,19 +144,18 @@ namespace AngryRobotRampage
             #region File Paths and FileStream
             //Call a method to get the file path from the storage system
             StorageDevice device = GameInfo.GetStorageDeviceManager.Device;
-            // File.Open with FileMode.Open throws before the try if the file does not exist, and
-            // the catch below does not cover that.
             StorageContainer container = device.OpenContainer("AngryRobotRampage");
             //Get the entire file path
             string filePath = Path.Combine(container.Path, highScoreFileName);
-            //Open the file
-            FileStream filestream = File.Open(filePath, FileMode.Open, FileAccess.Read);
+            FileStream filestream = null;
             #endregion
             #region Read the XML file
             //Code to read
             //The data to retrieve
             try
             {
+                //Open the file
+                filestream = File.Open(filePath, FileMode.Open, FileAccess.Read);
                 //Load the scoreboard
                 XmlSerializer serializer = new XmlSerializer(typeof(PlayerData));
                 //Get the Player Data
@@ -172,7 +171,10 @@ namespace AngryRobotRampage
             #endregion
             #region Closing File
             //Close the file
-            filestream.Close();
+            if (filestream != null)
+            {
+                filestream.Close();
+            }
             //code to close container, to flush changes
             container.Dispose();
             #endregion

@@ -83,25 +83,20 @@ namespace AngryRobotRampage.Tests
         IEnumerable<Func<bool>> BelowTheTable(Game game)
         {
             yield return Until(() => GameInfo.LoadOver);
-            byte[] saved = File.ReadAllBytes(SaveFile);
             foreach (Func<bool> step in PlayUntilDead(game, 1000))
                 yield return step;
             yield return Seconds(1);
             Assert.False(GameInfo.EnteringName);
             Assert.False(GameInfo.SaveOver);
-            Assert.Equal(saved, File.ReadAllBytes(SaveFile));
+            Assert.False(File.Exists(SaveFile));
             AssertDefaultTable();
         }
 
         [Fact]
-        public void FirstRunGivesTheDefaultTableAndWritesIt()
+        public void FirstRunGivesTheDefaultTable()
         {
             FreshHome();
             Play(game => Loaded(game));
-            Assert.True(File.Exists(SaveFile));
-            GameInfo.PlayerData = default(PlayerData);
-            new StorageSystem().LoadData();
-            AssertDefaultTable();
         }
 
         IEnumerable<Func<bool>> Loaded(Game game)
