@@ -167,6 +167,7 @@ namespace AngryRobotRampage
             active = true;
             //Initialize fired variable
             fired = false;
+            fireDelta = 0.0f;
             //Initialize bounding rectangle color
             boundingRectangleColor = Color.Red;
             //Initialize health
@@ -313,7 +314,7 @@ namespace AngryRobotRampage
                     }
 
                     //If the timer hits the threshold then the fire variable can be set to false and the timer cleared
-                    if (fireDelta > fireDelay)
+                    if (fireDelta >= fireDelay)
                     {
                         //Reset fire and firetimer
                         fired = false;

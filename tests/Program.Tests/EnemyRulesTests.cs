@@ -53,6 +53,8 @@ namespace AngryRobotRampage.Tests
             List<SpriteExplosion> explosions = Field<List<SpriteExplosion>>(level, "explosions");
             Pad.RightStick(0, 1);
             Assert.False(robot.Active);
+            // Updates of exactly 20 ms add up to the 700 ms cooldown with nothing over
+            game.TargetElapsedTime = TimeSpan.FromMilliseconds(20);
 
             yield return Until(() => robot.Active);
             Assert.True(robot.InitialPosition.X + GameInfo.CameraOffset.X + GameInfo.ScrollOffset.X >= GameInfo.dimensionsOfScreen.ScreenWidth,
@@ -73,8 +75,10 @@ namespace AngryRobotRampage.Tests
             float score = GameInfo.Score;
             bool pulled = false, angry = false;
             SortedSet<float> healthAlive = new SortedSet<float>();
+            HashSet<Projectile> lasers = new HashSet<Projectile>(robot.listOfProjectiles);
             yield return Until(() =>
             {
+                lasers.UnionWith(robot.listOfProjectiles);
                 if (robot.Alive)
                     healthAlive.Add(robot.Health);
                 angry |= robot.Alive && face.Animation == Field<Animation>(robot, "flyingAngryRobotSprite");
@@ -84,6 +88,7 @@ namespace AngryRobotRampage.Tests
             });
             Pad.RightTrigger(0);
             Assert.True(angry, "the angry face shows when hit");
+            Assert.True(lasers.Count > 1, "fires again after the cooldown");
             Assert.False(robot.Alive, "still alive with health " + robot.Health);
             Assert.Equal(0, robot.Health);
             Assert.Contains(40, healthAlive);
