@@ -326,8 +326,8 @@ namespace AngryRobotRampage
 
             turning = false;
 
-            leftOfPlayer = true;
-            wasLeftOfPlayer = true;
+            leftOfPlayer = direction == FaceDirection.Right;
+            wasLeftOfPlayer = leftOfPlayer;
 
             legRotationDirection = -1;
             armRotationDirection = -1;
@@ -389,10 +389,8 @@ namespace AngryRobotRampage
             // of 300 into 4.8 pixels per update.
             if (!alive && !deathSet)
             {
-                // Both generators get the same seed, so their sequences match and the X and Y
-                // draws are linked rather than independent.
                 randX = new Random(gameTime.TotalGameTime.Milliseconds);
-                randY = new Random(gameTime.TotalGameTime.Milliseconds);
+                randY = new Random(randX.Next());
                 for (int i = 0; i < 5; i++)
                 {
                     float randomX = randX.Next(-300, 300);

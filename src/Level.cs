@@ -97,10 +97,7 @@ namespace AngryRobotRampage
             GameInfo.Score = 0; // Update GameInfo each time date is update (score...)
             
             // Random  
-            GameTime seed = new GameTime();
-            // GameTime built here is fresh, so TotalGameTime is zero and the seed is always 0;
-            // every level gets the same crate drop sequence.
-            rand = new Random(seed.TotalGameTime.Milliseconds);
+            rand = new Random();
 
             // Contend Manager
             content = new ContentManager(serviceProvider, "Content");

@@ -520,6 +520,7 @@ namespace AngryRobotRampage
 
             eyeRotation = 0.0f;
             armRotation = 0.0f;
+            deathRotation = 0.0f;
 
             // Landing height used by HandleCollisions. There is no terrain check, only this fixed
             // Y.
@@ -629,7 +630,7 @@ namespace AngryRobotRampage
             {
                 listOfGrenades[i].Update(gameTime);
                 if (listOfGrenades[i].Finished)
-                    listOfGrenades.RemoveAt(i);
+                    listOfGrenades.RemoveAt(i--);
             }
 
             //info stuffs
@@ -819,7 +820,7 @@ namespace AngryRobotRampage
                 // The first press fires at once. After that, a held trigger repeats every time the
                 // timer passes assaultDelay.
                 if(((gamePadState.Triggers.Right > 0 && prevGamePadState.Triggers.Right <= 0) || 
-                        (prevGamePadState.Triggers.Right > 0 && assaultTimer > assaultDelay)) && !throwingGrenade)
+                        (gamePadState.Triggers.Right > 0 && prevGamePadState.Triggers.Right > 0 && assaultTimer > assaultDelay)) && !throwingGrenade)
                 {
                     FireAssault();
                     assaultTimer = 0;
@@ -1008,12 +1009,12 @@ namespace AngryRobotRampage
                 Vector2 shot = new Vector2(ArmVector.X, ArmVector.Y);
                 listOfProjectiles.Add(new Projectile(projectilePosition, new Vector2(shot.X * 10, -shot.Y * 10),
                                                             shotgunDamage, ref projectile));
-                shot.X = (float)(shot.X * (float)Math.Cos(0.1) + shot.Y * (float)Math.Sin(0.1));
-                shot.Y = (float)((-1) * shot.X * (float)Math.Sin(0.1) + shot.Y * (float)Math.Cos(0.1));
+                shot = new Vector2((float)(shot.X * (float)Math.Cos(0.1) + shot.Y * (float)Math.Sin(0.1)),
+                                   (float)((-1) * shot.X * (float)Math.Sin(0.1) + shot.Y * (float)Math.Cos(0.1)));
                 listOfProjectiles.Add(new Projectile(projectilePosition, new Vector2(shot.X * 10, -shot.Y * 10),
                                                             shotgunDamage, ref projectile));
-                shot.X = (float)(shot.X * (float)Math.Cos(-0.2) + shot.Y * (float)Math.Sin(-0.2));
-                shot.Y = (float)((-1) * shot.X * (float)Math.Sin(-0.2) + shot.Y * (float)Math.Cos(-0.2));
+                shot = new Vector2((float)(shot.X * (float)Math.Cos(-0.2) + shot.Y * (float)Math.Sin(-0.2)),
+                                   (float)((-1) * shot.X * (float)Math.Sin(-0.2) + shot.Y * (float)Math.Cos(-0.2)));
                 listOfProjectiles.Add(new Projectile(projectilePosition, new Vector2(shot.X * 10, -shot.Y * 10),
                                                             shotgunDamage, ref projectile));
                 shotgunAmmoCount--;
