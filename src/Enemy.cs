@@ -44,7 +44,7 @@ namespace AngryRobotRampage
         /// Phase offset for the idle bob, drawn once per Reset from 50 to 99, so robots spawned
         /// together do not bob in step.
         /// </summary>
-        private int random;
+        private int idlePhase;
         private Random randX, randY;
         private FaceDirection direction;
 
@@ -310,7 +310,7 @@ namespace AngryRobotRampage
             // frame time.
             float x = rand.Next(50, 100);
             velocity = new Vector2(x, 0);
-            random = rand.Next(50, 100);
+            idlePhase = rand.Next(50, 100);
             this.direction = direction;
             this.health = health;
 
@@ -319,7 +319,7 @@ namespace AngryRobotRampage
             deathAnimationDelta = 0;
             turnDelta = 0;
 
-            // Sized 5 to match the five body parts that fly apart in HealthOutput.
+            // Sized 5 to match the five body parts that fly apart in DeathAnimation.
             bodyPartVelocity = new Vector2[5];
 
             alive = true;
@@ -375,10 +375,10 @@ namespace AngryRobotRampage
             UpdateBoundingInfo();
 
             // Animates the death
-            HealthOutput(gameTime);
+            DeathAnimation(gameTime);
         }
 
-        private void HealthOutput(GameTime gameTime)
+        private void DeathAnimation(GameTime gameTime)
         {
             float timeDelta;
             timeDelta = gameTime.ElapsedGameTime.Milliseconds;
@@ -569,7 +569,7 @@ namespace AngryRobotRampage
         private void IdleAnimation(GameTime gameTime)
         {
             float timer = (float)gameTime.TotalGameTime.TotalSeconds;
-            timer += random;
+            timer += idlePhase;
             // Gives a vertical bob of plus or minus 2 pixels at 5 radians per second.
             idleOffset = (float)Math.Sin(timer * 5) * 2.0f;
         }

@@ -77,7 +77,7 @@ namespace AngryRobotRampage
    
             // Half the velocity times the milliseconds elapsed gives the movement in pixels for
             // this frame.
-            Vector2 temp = (velocity / 2) * time;
+            Vector2 movement = (velocity / 2) * time;
             // 640 is the floor height in screen space. Gravity is set to zero so the grenade stays
             // landed.
             if (worldPosition.Y > 640 && velocity.Y > 0 )
@@ -88,7 +88,7 @@ namespace AngryRobotRampage
             }
                         
             
-            position += temp;
+            position += movement;
 
             if (isOnGround)
             {

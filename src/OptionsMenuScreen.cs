@@ -78,30 +78,30 @@ namespace AngryRobotRampage
 
             // Squaring the transition position eases the slide; at 0.5 the title moves up 0.25 *
             // 256 = 64 pixels while transitioning on.
-            float r = (float)System.Math.Pow(TransitionPosition, 2);
+            float transitionOffset = (float)System.Math.Pow(TransitionPosition, 2);
 
-            Color TitleColor = Color.White;
+            Color titleColor = Color.White;
 
-            TitleColor *= TransitionAlpha / 255f;
+            titleColor *= TransitionAlpha / 255f;
 
-            Vector2 PositionTitle = new Vector2(0, 0);
+            Vector2 titleOffset = new Vector2(0, 0);
 
             if (ScreenState == ScreenState.TransitionOn)
             {
-                PositionTitle.Y -= r * 256;
+                titleOffset.Y -= transitionOffset * 256;
             }
 
             else
             {
                 // Any state other than transitioning on slides twice as far, so the title leaves
                 // faster than it arrives.
-                PositionTitle.Y -= r * 512;
+                titleOffset.Y -= transitionOffset * 512;
             }
 
             spriteBatch.Begin();
 
-            spriteBatch.Draw(optionsTitle, titlePosition + PositionTitle, new Rectangle(0, 0,300,100),
-                TitleColor);
+            spriteBatch.Draw(optionsTitle, titlePosition + titleOffset, new Rectangle(0, 0,300,100),
+                titleColor);
             spriteBatch.End();
 
             base.Draw(gameTime);

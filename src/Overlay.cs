@@ -15,7 +15,7 @@ namespace AngryRobotRampage
         #region Fields
 
         // Health bar texture.
-        private Texture2D health;
+        private Texture2D healthBar;
         /// <summary>
         /// Opacity for the game-over picture. It starts at 0 and only rises while the player is
         /// dead.
@@ -56,7 +56,7 @@ namespace AngryRobotRampage
         {
             font = level.Content.Load<SpriteFont>("Fonts/font");
 
-            health = level.Content.Load<Texture2D>("Textures/blank");
+            healthBar = level.Content.Load<Texture2D>("Textures/blank");
             gameOverTexture = level.Content.Load<Texture2D>("Textures/gameOverTexture");
         }
 
@@ -143,9 +143,9 @@ namespace AngryRobotRampage
 
             // A 200-pixel maroon background first, then a red bar as wide as GameInfo.Health in
             // pixels, so health maps one to one onto pixel width.
-            spriteBatch.Draw(health, new Vector2(1030, 45), new Rectangle(0, 0,200, 25),
+            spriteBatch.Draw(healthBar, new Vector2(1030, 45), new Rectangle(0, 0,200, 25),
                   Color.Maroon);
-            spriteBatch.Draw(health, new Vector2(1030, 45), new Rectangle(0, 0, (int)GameInfo.Health, 25),
+            spriteBatch.Draw(healthBar, new Vector2(1030, 45), new Rectangle(0, 0, (int)GameInfo.Health, 25),
                   Color.Red);
 
             if(!GameInfo.Alive)

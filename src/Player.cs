@@ -1035,8 +1035,8 @@ namespace AngryRobotRampage
         public void ThrowGrenade(float power)
         {
             ArmVector.Normalize();
-            Vector2 tempPos = new Vector2(ArmVector.X, -ArmVector.Y);
-            tempPos *= power;
+            Vector2 throwVelocity = new Vector2(ArmVector.X, -ArmVector.Y);
+            throwVelocity *= power;
 
 
             if (grenadeCount > 0)
@@ -1047,7 +1047,7 @@ namespace AngryRobotRampage
                 GameInfo.GameSound.PlayThrowSound();
 
                 Vector2 projectilePosition = gunPosition;
-                listOfGrenades.Add(new Grenade(level, projectilePosition, tempPos,
+                listOfGrenades.Add(new Grenade(level, projectilePosition, throwVelocity,
                                                             "grenadeTexture"));
                 grenadeCount--;
             }
@@ -1320,56 +1320,56 @@ namespace AngryRobotRampage
             // The shoulder pivot always uses the right-facing arm offset. The muzzle points below
             // are hand-tuned per gun, facing and sign of armDotProduct, so each matches its
             // flipped sprite.
-            Vector2 tempPosition = initialPosition + position;
-            Vector2 armOrigin = tempPosition + armOffsetFR;
+            Vector2 levelPosition = initialPosition + position;
+            Vector2 armOrigin = levelPosition + armOffsetFR;
             Vector2 point = new Vector2(0, 0);
             if (gunState == GunState.Pistol)
             {
                 if (direction == FaceDirection.Right)
                 {
                     if (armDotProduct >= 0)
-                        point = new Vector2(tempPosition.X + armOffsetFR.X + 40, tempPosition.Y + armOffsetFR.Y - 5);
+                        point = new Vector2(levelPosition.X + armOffsetFR.X + 40, levelPosition.Y + armOffsetFR.Y - 5);
                     else
-                        point = new Vector2(tempPosition.X + armOffsetFR.X + 38, tempPosition.Y + armOffsetFR.Y + 3);
+                        point = new Vector2(levelPosition.X + armOffsetFR.X + 38, levelPosition.Y + armOffsetFR.Y + 3);
                 }
                 else
                 {
                     if (armDotProduct > 0)
-                        point = new Vector2(tempPosition.X + armOffsetFL.X - 52, tempPosition.Y + armOffsetFL.Y + 5);
+                        point = new Vector2(levelPosition.X + armOffsetFL.X - 52, levelPosition.Y + armOffsetFL.Y + 5);
                     else
-                        point = new Vector2(tempPosition.X + armOffsetFL.X - 52, tempPosition.Y + armOffsetFL.Y - 6);
+                        point = new Vector2(levelPosition.X + armOffsetFL.X - 52, levelPosition.Y + armOffsetFL.Y - 6);
                 }
             } else if(gunState == GunState.Assault)
             {
                 if (direction == FaceDirection.Right)
                 {
                     if (armDotProduct >= 0)
-                        point = new Vector2(tempPosition.X + armOffsetFR.X + 51, tempPosition.Y + armOffsetFR.Y - 8);
+                        point = new Vector2(levelPosition.X + armOffsetFR.X + 51, levelPosition.Y + armOffsetFR.Y - 8);
                     else
-                        point = new Vector2(tempPosition.X + armOffsetFR.X + 48, tempPosition.Y + armOffsetFR.Y + 8);
+                        point = new Vector2(levelPosition.X + armOffsetFR.X + 48, levelPosition.Y + armOffsetFR.Y + 8);
                 }
                 else
                 {
                     if (armDotProduct <= 0)
-                        point = new Vector2(tempPosition.X + armOffsetFL.X - 62, tempPosition.Y + armOffsetFL.Y - 10);
+                        point = new Vector2(levelPosition.X + armOffsetFL.X - 62, levelPosition.Y + armOffsetFL.Y - 10);
                     else
-                        point = new Vector2(tempPosition.X + armOffsetFL.X - 62, tempPosition.Y + armOffsetFL.Y + 8);
+                        point = new Vector2(levelPosition.X + armOffsetFL.X - 62, levelPosition.Y + armOffsetFL.Y + 8);
                 }
             } else if (gunState == GunState.Shotgun)
             {
                 if (direction == FaceDirection.Right)
                 {
                     if (armDotProduct >= 0)
-                        point = new Vector2(tempPosition.X + armOffsetFR.X + 60, tempPosition.Y + armOffsetFR.Y -6);
+                        point = new Vector2(levelPosition.X + armOffsetFR.X + 60, levelPosition.Y + armOffsetFR.Y -6);
                     else
-                        point = new Vector2(tempPosition.X + armOffsetFR.X + 54, tempPosition.Y + armOffsetFR.Y + 6);
+                        point = new Vector2(levelPosition.X + armOffsetFR.X + 54, levelPosition.Y + armOffsetFR.Y + 6);
                 }
                 else
                 {
                     if (armDotProduct <= 0)
-                        point = new Vector2(tempPosition.X + armOffsetFL.X - 68, tempPosition.Y + armOffsetFL.Y - 10);
+                        point = new Vector2(levelPosition.X + armOffsetFL.X - 68, levelPosition.Y + armOffsetFL.Y - 10);
                     else
-                        point = new Vector2(tempPosition.X + armOffsetFL.X - 68, tempPosition.Y + armOffsetFL.Y + 10);
+                        point = new Vector2(levelPosition.X + armOffsetFL.X - 68, levelPosition.Y + armOffsetFL.Y + 10);
                 }
             }
 
@@ -1418,21 +1418,21 @@ namespace AngryRobotRampage
         /// <summary>
         /// draw the main player
         /// </summary>
-        public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Vector2 tempPos)
+        public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Vector2 scrollOffset)
         {
             // Stored for the next Update. Eye and arm aiming depend on Draw having run at least
             // once.
-            offsetPosition = tempPos;
+            offsetPosition = scrollOffset;
             offsetPosition.Y += idleOffset;
 
-            Vector2 tempPosition = offsetPosition + Position;
+            Vector2 bodyPosition = offsetPosition + Position;
             // Legs use the position without the idle bob, so the feet stay planted while the upper
             // body bobs.
-            Vector2 legPosition = tempPos + Position;
+            Vector2 legPosition = scrollOffset + Position;
 
 
-            Vector2 tempMuzzlePosition;
-            tempMuzzlePosition = gunPosition + new Vector2(0, idleOffset);
+            Vector2 muzzlePosition;
+            muzzlePosition = gunPosition + new Vector2(0, idleOffset);
             if (alive)
             {
                 if (direction == FaceDirection.Right)
@@ -1440,13 +1440,13 @@ namespace AngryRobotRampage
                     // Draw order sets layering: back leg, body, front leg, head, eyes, then the
                     // arm on top.
                     leg.Draw(gameTime, spriteBatch, legPosition + leftLegOffsetFR, SpriteEffects.None, 1.0f, legRotation);
-                    body.Draw(gameTime, spriteBatch, tempPosition + bodyOffsetFR, SpriteEffects.None, 1.0f, 0.0f);
+                    body.Draw(gameTime, spriteBatch, bodyPosition + bodyOffsetFR, SpriteEffects.None, 1.0f, 0.0f);
                     leg.Draw(gameTime, spriteBatch, legPosition + rightLegOffsetFR, SpriteEffects.None, 1.0f, -legRotation);
 
-                    head.Draw(gameTime, spriteBatch, tempPosition, SpriteEffects.None, 1.0f, 0);
-                    eyes.Draw(gameTime, spriteBatch, tempPosition + rightEyeOffsetFR, SpriteEffects.None, 1.0f, eyeRotation);
+                    head.Draw(gameTime, spriteBatch, bodyPosition, SpriteEffects.None, 1.0f, 0);
+                    eyes.Draw(gameTime, spriteBatch, bodyPosition + rightEyeOffsetFR, SpriteEffects.None, 1.0f, eyeRotation);
                     // The second eye is drawn at 0.9 scale.
-                    eyes.Draw(gameTime, spriteBatch, tempPosition + leftEyeOffsetFR, SpriteEffects.None, 0.9f, eyeRotation);
+                    eyes.Draw(gameTime, spriteBatch, bodyPosition + leftEyeOffsetFR, SpriteEffects.None, 0.9f, eyeRotation);
 
                     // When aiming behind the facing direction (negative dot with +X while facing
                     // right), the arm is flipped vertically so the gun is not drawn upside down.
@@ -1456,13 +1456,13 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = new Vector2(0, 7);
                             arm.PlayAnimation(armPalmSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFR, SpriteEffects.FlipVertically, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFR, SpriteEffects.FlipVertically, 1.0f, armRotation);
                             if (flash)
                             {
                                 // gunPosition is local to the player, so the view offsets are
                                 // added here, as they are when the projectile spawns.
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                                 Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipVertically, 0.0f);
                             }
@@ -1471,10 +1471,10 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = new Vector2(0, 4);
                             arm.PlayAnimation(armAssaultPalmSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFR + new Vector2(2,2), SpriteEffects.FlipVertically, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFR + new Vector2(2,2), SpriteEffects.FlipVertically, 1.0f, armRotation);
                             if (flash)
                             {
-                                spriteBatch.Draw(muzzleFlash, tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
+                                spriteBatch.Draw(muzzleFlash, muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                     Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipVertically, 0.0f);
                             }
                         }
@@ -1482,10 +1482,10 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = new Vector2(0, 4);
                             arm.PlayAnimation(armShotgunPalmSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFR + new Vector2(2, 2), SpriteEffects.FlipVertically, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFR + new Vector2(2, 2), SpriteEffects.FlipVertically, 1.0f, armRotation);
                             if (flash)
                             {
-                                spriteBatch.Draw(muzzleFlash, tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
+                                spriteBatch.Draw(muzzleFlash, muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                     Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipVertically, 0.0f);
                             }
                         }
@@ -1496,11 +1496,11 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = armPistolFaceRightOrigin;
                             arm.PlayAnimation(armSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFR, SpriteEffects.None, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFR, SpriteEffects.None, 1.0f, armRotation);
                             if (flash)
                             {
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset,
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset,
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                                    Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.None, 0.0f);
                             }
@@ -1509,11 +1509,11 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = armAssaultFaceRightOrigin;
                             arm.PlayAnimation(armAssaultSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFR + new Vector2(0, 2), SpriteEffects.None, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFR + new Vector2(0, 2), SpriteEffects.None, 1.0f, armRotation);
                             if (flash)
                             {
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                     Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipVertically, 0.0f);
                             }
@@ -1521,11 +1521,11 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = armShotgunFaceRightOrigin;
                             arm.PlayAnimation(armShotgunSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFR + new Vector2(2, 2), SpriteEffects.None, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFR + new Vector2(2, 2), SpriteEffects.None, 1.0f, armRotation);
                             if (flash)
                             {
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                     Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipVertically, 0.0f);
                             }
@@ -1535,12 +1535,12 @@ namespace AngryRobotRampage
                 else if (direction == FaceDirection.Left)
                 {
                     leg.Draw(gameTime, spriteBatch, legPosition + rightLegOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, -legRotation);
-                    body.Draw(gameTime, spriteBatch, tempPosition + bodyOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, 0.0f);
+                    body.Draw(gameTime, spriteBatch, bodyPosition + bodyOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, 0.0f);
                     leg.Draw(gameTime, spriteBatch, legPosition + leftLegOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, legRotation);
 
-                    head.Draw(gameTime, spriteBatch, tempPosition + headFaceLeftOffset, SpriteEffects.FlipHorizontally, 1.0f, 0.0f);
-                    eyes.Draw(gameTime, spriteBatch, tempPosition + rightEyeOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, eyeRotation);
-                    eyes.Draw(gameTime, spriteBatch, tempPosition + leftEyeOffsetFL, SpriteEffects.FlipHorizontally, 0.9f, eyeRotation);
+                    head.Draw(gameTime, spriteBatch, bodyPosition + headFaceLeftOffset, SpriteEffects.FlipHorizontally, 1.0f, 0.0f);
+                    eyes.Draw(gameTime, spriteBatch, bodyPosition + rightEyeOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, eyeRotation);
+                    eyes.Draw(gameTime, spriteBatch, bodyPosition + leftEyeOffsetFL, SpriteEffects.FlipHorizontally, 0.9f, eyeRotation);
 
                     if (armDotProduct > 0)
                     {
@@ -1548,11 +1548,11 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = new Vector2(40, 6);
                             arm.PlayAnimation(armPalmSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFL + new Vector2(-2,-2), 
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFL + new Vector2(-2,-2), 
                                 (SpriteEffects.FlipHorizontally | SpriteEffects.FlipVertically), 1.0f, armRotation);
                             if (flash)
                             {
-                                spriteBatch.Draw(muzzleFlash, tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
+                                spriteBatch.Draw(muzzleFlash, muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                                 Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
                             }
                         }
@@ -1560,12 +1560,12 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = new Vector2(52, 4);
                             arm.PlayAnimation(armAssaultPalmSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFR + new Vector2(-4, 0),
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFR + new Vector2(-4, 0),
                                 (SpriteEffects.FlipHorizontally | SpriteEffects.FlipVertically), 1.0f, armRotation);
                             if (flash)
                             {
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                                 Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
                             }
@@ -1573,12 +1573,12 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = new Vector2(58, 4);
                             arm.PlayAnimation(armShotgunPalmSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFL,
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFL,
                                 (SpriteEffects.FlipHorizontally | SpriteEffects.FlipVertically), 1.0f, armRotation);
                             if (flash)
                             {
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                                 Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
                             }
@@ -1590,11 +1590,11 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = armPistolFaceLeftOrigin;
                             arm.PlayAnimation(armSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFL + new Vector2(2, -2), SpriteEffects.FlipHorizontally, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFL + new Vector2(2, -2), SpriteEffects.FlipHorizontally, 1.0f, armRotation);
                             if (flash)
                             {
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, 
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                                 Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
                             }
@@ -1603,11 +1603,11 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = armAssaultFaceLeftOrigin;
                             arm.PlayAnimation(armAssaultSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, armRotation);
                             if (flash)
                             {
                                 spriteBatch.Draw(muzzleFlash, 
-                                    tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset,
+                                    muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset,
                                     new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                     Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
                             }
@@ -1615,10 +1615,10 @@ namespace AngryRobotRampage
                         {
                             arm.Origin = armShotgunFaceLeftOrigin;
                             arm.PlayAnimation(armShotgunSprite);
-                            arm.Draw(gameTime, spriteBatch, tempPosition + armOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, armRotation);
+                            arm.Draw(gameTime, spriteBatch, bodyPosition + armOffsetFL, SpriteEffects.FlipHorizontally, 1.0f, armRotation);
                             if (flash)
                             {
-                                spriteBatch.Draw(muzzleFlash, tempMuzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
+                                spriteBatch.Draw(muzzleFlash, muzzlePosition + GameInfo.CameraOffset + GameInfo.ScrollOffset, new Rectangle(0, 0, muzzleFlash.Width, muzzleFlash.Height),
                                               Color.White, armRotation, new Vector2(0, 7), 1.0f, SpriteEffects.FlipHorizontally, 0.0f);
                             }
                         }
@@ -1631,11 +1631,11 @@ namespace AngryRobotRampage
                     death.PlayAnimation(deathSprite);
                     // The death pose is drawn at a fixed screen Y of 500, not at the player's Y.
                     // The added frame height pairs with the bottom-centre origin.
-                    death.Draw(gameTime, spriteBatch, new Vector2(tempPosition.X, 500) + new Vector2(49,deathSprite.FrameHeight), SpriteEffects.None, 1.0f, deathRotation);
+                    death.Draw(gameTime, spriteBatch, new Vector2(bodyPosition.X, 500) + new Vector2(49,deathSprite.FrameHeight), SpriteEffects.None, 1.0f, deathRotation);
                 } else if (direction == FaceDirection.Left)
                 {
                     death.PlayAnimation(deathSprite);
-                    death.Draw(gameTime, spriteBatch, new Vector2(tempPosition.X, 500) + new Vector2(49, deathSprite.FrameHeight), SpriteEffects.FlipHorizontally, 1.0f, deathRotation);
+                    death.Draw(gameTime, spriteBatch, new Vector2(bodyPosition.X, 500) + new Vector2(49, deathSprite.FrameHeight), SpriteEffects.FlipHorizontally, 1.0f, deathRotation);
                 }
             }
 
