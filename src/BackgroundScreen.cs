@@ -70,7 +70,7 @@ namespace AngryRobotRampage
         {
             // Frame-time scaling keeps the speed at 100 px/s whatever the frame rate; position
             // only ever decreases.
-            position -= velocity * (float)(gameTime.ElapsedGameTime.Milliseconds) / 1000.0f;
+            position -= velocity * gameTime.ElapsedGameTime.Milliseconds / 1000.0f;
             // The divisors make the back layer move at a quarter of the speed (25 px/s) and the
             // middle layers at 1/3, 1/2 and 1/1.5, which gives the depth effect.
             background.Update(gameTime, position / 4.0f);
@@ -94,10 +94,6 @@ namespace AngryRobotRampage
         public override void Draw(GameTime gameTime)
         {
             SpriteBatch spriteBatch = ScreenManager.SpriteBatch;
-            //Viewport
-            Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
-            //createing the rectangle for the background
-            Rectangle fullscreen = new Rectangle(0, 0, viewport.Width, viewport.Height);
             //Create transitionalpha based on screen variability
             byte fade = TransitionAlpha;
             spriteBatch.Begin();

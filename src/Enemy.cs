@@ -283,11 +283,11 @@ namespace AngryRobotRampage
             
             // Built from position before Reset has run. Only the sizes matter here, because
             // UpdateBoundingInfo overwrites X and Y.
-            boundingRectHead = new Rectangle((int)position.X, (int)position.Y, (int)headSprite.FrameWidth, headSprite.FrameHeight);
+            boundingRectHead = new Rectangle((int)position.X, (int)position.Y, headSprite.FrameWidth, headSprite.FrameHeight);
             boundingRectBody = new Rectangle(
                 (int)position.X + (int)bodyOffsetFR.X, 
                 (int)position.Y + (int)bodyOffsetFR.Y,
-                (int)bodySprite.FrameWidth, bodySprite.FrameHeight);
+                bodySprite.FrameWidth, bodySprite.FrameHeight);
 
             boundingRectRedSpot = new Rectangle(0,0, rectSpotSize.Width, rectSpotSize.Height);
          }
@@ -308,8 +308,7 @@ namespace AngryRobotRampage
             GameInfo.TimeOffset += 1;
             // Walking speed in pixels per second, from 50 to 99; UpdateMovement scales it by the
             // frame time.
-            float x = rand.Next(50, 100);
-            velocity = new Vector2(x, 0);
+            velocity = new Vector2(rand.Next(50, 100), 0);
             idlePhase = rand.Next(50, 100);
             this.direction = direction;
             this.health = health;

@@ -212,7 +212,7 @@ namespace AngryRobotRampage
                 //Play animation
                 flyingRobot.PlayAnimation(flyingAngryRobotSprite);
                 //Update bullet colliding time
-                bulletCollidingDelta += (float)gameTime.ElapsedGameTime.Milliseconds;
+                bulletCollidingDelta += gameTime.ElapsedGameTime.Milliseconds;
                 //Turn off bullet colliding at a set interval
                 if (bulletCollidingDelta > bulletCollidingDelay)
                 {

@@ -81,7 +81,7 @@ namespace AngryRobotRampage
             // The colour follows the transition so the image fades with the slide.
             color *= TransitionAlpha / 255f;
 
-            Vector2 position = new Vector2(0f, 00);
+            Vector2 position = new Vector2(0f, 0);
 
             // The screen slides in from the left, while transitioning off
             // it slides out towards the right.

@@ -557,13 +557,9 @@ namespace AngryRobotRampage
             // walking back and forth does not farm points.
             if (player.Position.X > prevPosForScore)
             {
-                float score = GameInfo.Score;
-
                 // Adds world X / 1000 each time, not the step; at X 5000 every new forward frame
                 // adds 5.
-                score += player.WorldPosition.X / 1000;
-
-                GameInfo.Score = score;
+                GameInfo.Score += player.WorldPosition.X / 1000;
                 prevPosForScore = player.Position.X;
             }
         
@@ -572,8 +568,7 @@ namespace AngryRobotRampage
             #region Camera Positioning
             // The foreground follows the player one to one, so its camera stands for the whole
             // world offset.
-            Vector2 cameraOffset = -foreground.CameraPosition; // All backgrounds update based from Foreground
-            GameInfo.CameraOffset = cameraOffset; // Update Game Info
+            GameInfo.CameraOffset = -foreground.CameraPosition; // All backgrounds update based from Foreground
             AdjustCamera(gameTime);
             #endregion
         }
@@ -634,8 +629,6 @@ namespace AngryRobotRampage
         /// </summary>
         public void AdjustCamera(GameTime gameTime)
         {
-            float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
-
             if (player.Direction == Player.FaceDirection.Right) // Right
             {
                 if (player.ScreenPositionOffset.X > 300)

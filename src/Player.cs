@@ -752,7 +752,6 @@ namespace AngryRobotRampage
         public void GetInput(GameTime gameTime)
         {
 
-            float elapsed = (float)gameTime.ElapsedGameTime.Milliseconds;
            
             GamePadState gamePadState = GamePad.GetState(GameInfo.ControllingPlayer.Value);
 
@@ -1009,12 +1008,12 @@ namespace AngryRobotRampage
                 Vector2 shot = new Vector2(ArmVector.X, ArmVector.Y);
                 listOfProjectiles.Add(new Projectile(projectilePosition, new Vector2(shot.X * 10, -shot.Y * 10),
                                                             shotgunDamage, ref projectile));
-                shot = new Vector2((float)(shot.X * (float)Math.Cos(0.1) + shot.Y * (float)Math.Sin(0.1)),
-                                   (float)((-1) * shot.X * (float)Math.Sin(0.1) + shot.Y * (float)Math.Cos(0.1)));
+                shot = new Vector2(shot.X * (float)Math.Cos(0.1) + shot.Y * (float)Math.Sin(0.1),
+                                   (-1) * shot.X * (float)Math.Sin(0.1) + shot.Y * (float)Math.Cos(0.1));
                 listOfProjectiles.Add(new Projectile(projectilePosition, new Vector2(shot.X * 10, -shot.Y * 10),
                                                             shotgunDamage, ref projectile));
-                shot = new Vector2((float)(shot.X * (float)Math.Cos(-0.2) + shot.Y * (float)Math.Sin(-0.2)),
-                                   (float)((-1) * shot.X * (float)Math.Sin(-0.2) + shot.Y * (float)Math.Cos(-0.2)));
+                shot = new Vector2(shot.X * (float)Math.Cos(-0.2) + shot.Y * (float)Math.Sin(-0.2),
+                                   (-1) * shot.X * (float)Math.Sin(-0.2) + shot.Y * (float)Math.Cos(-0.2));
                 listOfProjectiles.Add(new Projectile(projectilePosition, new Vector2(shot.X * 10, -shot.Y * 10),
                                                             shotgunDamage, ref projectile));
                 shotgunAmmoCount--;
@@ -1046,8 +1045,7 @@ namespace AngryRobotRampage
 
                 GameInfo.GameSound.PlayThrowSound();
 
-                Vector2 projectilePosition = gunPosition;
-                listOfGrenades.Add(new Grenade(level, projectilePosition, throwVelocity,
+                listOfGrenades.Add(new Grenade(level, gunPosition, throwVelocity,
                                                             "grenadeTexture"));
                 grenadeCount--;
             }
@@ -1289,8 +1287,7 @@ namespace AngryRobotRampage
                 }
                 else
                 {
-                    Vector2 tempVector = ArmVector * -1;
-                    armDotProduct = Vector2.Dot(originPos, tempVector);
+                    armDotProduct = Vector2.Dot(originPos, -ArmVector);
                     if (ArmVector.Y < 0)
                         armRotation = -(float)Math.Acos(armDotProduct);
                     else
@@ -1308,8 +1305,7 @@ namespace AngryRobotRampage
                 }
                 else
                 {
-                    Vector2 tempVector = ArmVector * -1;
-                    armDotProduct = Vector2.Dot(originPos, tempVector);
+                    armDotProduct = Vector2.Dot(originPos, -ArmVector);
                     if (ArmVector.Y < 0)
                         armRotation = MathHelper.Pi - (float)Math.Acos(armDotProduct);
                     else
@@ -1373,13 +1369,11 @@ namespace AngryRobotRampage
                 }
             }
 
-            Vector2 newPoint = new Vector2(0.0f, 0.0f);
             //rotate around point
-            newPoint.X = (float)(armOrigin.X + (point.X - armOrigin.X) * Math.Cos(armRotation) -
+            gunPosition.X = (float)(armOrigin.X + (point.X - armOrigin.X) * Math.Cos(armRotation) -
                 (point.Y - armOrigin.Y) * Math.Sin(armRotation));
-            newPoint.Y = (float)(armOrigin.Y + (point.Y - armOrigin.Y) * Math.Cos(-armRotation) -
+            gunPosition.Y = (float)(armOrigin.Y + (point.Y - armOrigin.Y) * Math.Cos(-armRotation) -
                 (point.X - armOrigin.X) * Math.Sin(-armRotation));
-            gunPosition = newPoint;
         }
 
         /// <summary>
